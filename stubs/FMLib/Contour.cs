@@ -186,39 +186,34 @@ namespace FMLib.Contour
                 WriteChain(w, chain, contour);
                 chain.Clear();
 
+                // What is left is a circle or text.
                 CircleSeg2 circle = seg as CircleSeg2;
-                MText mtext = seg as MText;
                 TextSeg2 text = seg as TextSeg2;
+                MText mtext = seg as MText;
+                Pair(w, 0, circle != null ? "CIRCLE" : mtext != null ? "MTEXT" : "TEXT");
+                // MTEXT, newer than the other entities, is read only with its subclass markers.
+                if (mtext != null)
+                    Pair(w, 100, "AcDbEntity");
+                Pair(w, 8, layer);
+                if (mtext != null)
+                    Pair(w, 100, "AcDbMText");
+                Point(w, 10, seg.s);
                 if (circle != null)
                 {
-                    Pair(w, 0, "CIRCLE");
-                    Pair(w, 8, layer);
-                    Point(w, 10, circle.s);
                     Pair(w, 40, circle.Radius);
+                    continue;
                 }
-                else if (mtext != null)
-                {
-                    Pair(w, 0, "MTEXT");
-                    Pair(w, 8, layer);
-                    Point(w, 10, mtext.s);
-                    Pair(w, 40, mtext.Height);
+                Pair(w, 40, text.Height);
+                if (mtext != null)
                     Pair(w, 71, (int)mtext.Placement);
-                    Pair(w, 1, mtext.Text);
-                    Pair(w, 50, mtext.Rotation);
-                }
-                else if (text != null)
-                {
-                    Pair(w, 0, "TEXT");
-                    Pair(w, 8, layer);
-                    Point(w, 10, text.s);
-                    Pair(w, 40, text.Height);
-                    Pair(w, 1, text.Text);
-                    Pair(w, 50, text.Rotation);
-                    Pair(w, 41, text.WidthFactor);
-                    Pair(w, 72, (int)text.HorzAlignment);
-                    Point(w, 11, text.s);
-                    Pair(w, 73, (int)text.VertAlignment);
-                }
+                Pair(w, 1, text.Text);
+                Pair(w, 50, text.Rotation);
+                if (mtext != null)
+                    continue;
+                Pair(w, 41, text.WidthFactor);
+                Pair(w, 72, (int)text.HorzAlignment);
+                Point(w, 11, text.s);
+                Pair(w, 73, (int)text.VertAlignment);
             }
             WriteChain(w, chain, contour);
         }
