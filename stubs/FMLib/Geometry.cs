@@ -109,9 +109,9 @@ namespace FMLib.Geometry
     /// </summary>
     public struct Arc3pt2
     {
-        public Vector2 s;
-        public Vector2 e;
-        public double Sweep;
+        internal Vector2 s;
+        internal Vector2 e;
+        internal double Sweep;
 
         public Arc3pt2(Vector2 start, Vector2 end, double sweepDegrees)
         {
