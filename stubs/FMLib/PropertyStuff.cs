@@ -138,7 +138,7 @@ namespace FMLib.PropertyStuff
     }
 
     /// <summary>
-    /// An enum converter that shows a value's Description where it has one, and reads it back.
+    /// An enum converter that shows a value's Description where it has one.
     /// </summary>
     public class EnumDescConverter : EnumConverter
     {
@@ -151,27 +151,12 @@ namespace FMLib.PropertyStuff
         {
             if (destinationType == typeof(string) && value != null && value.GetType() == EnumType)
             {
-                DescriptionAttribute description = Description(EnumType.GetField(value.ToString()));
+                FieldInfo field = EnumType.GetField(value.ToString());
+                DescriptionAttribute description = field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
                 if (description != null)
                     return description.Description;
             }
             return base.ConvertTo(context, culture, value, destinationType);
-        }
-
-        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-        {
-            foreach (FieldInfo field in EnumType.GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                DescriptionAttribute description = Description(field);
-                if (description != null && description.Description == value as string)
-                    return field.GetValue(null);
-            }
-            return base.ConvertFrom(context, culture, value);
-        }
-
-        static DescriptionAttribute Description(FieldInfo field)
-        {
-            return field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
         }
     }
 }
