@@ -310,6 +310,7 @@ namespace GearDXF
                     _contour.AddLast(tooth);
                     m.Rotate(360f / NumberOfTeeth);
                 }
+                m.Dispose();
                 _contour.Coalesce();
                 _contour.Color = System.Drawing.Color.Black;
             }
@@ -361,6 +362,7 @@ namespace GearDXF
             m.Rotate(360f / NumberOfTeeth);
 
             Vector2 vecStart = tool.First.StartPoint.TransformPoint(m);
+            m.Dispose();
             Line2 line = new Line2(tool.Last.EndPoint, vecStart);
             ArcSeg2 arc = new ArcSeg2(new Arc3pt2(line.s, line.e, -FilletArcAngle));
             tool.AddLast(arc);

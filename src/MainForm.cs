@@ -258,8 +258,9 @@ namespace GearDXF
          dlg.Filter = "DXF files (*.DXF)|*.DXF";
          dlg.FileName = FileName;
          // On cancel nothing is written and the remembered FileName stays unchanged.
-         if (dlg.ShowDialog() != DialogResult.OK) return;
+         if (dlg.ShowDialog() != DialogResult.OK) { dlg.Dispose(); return; }
          FileName = dlg.FileName;
+         dlg.Dispose();
 
          // A fresh contour rather than the displayed one, so the magenta reference circles are
          // never written to the DXF file.
@@ -268,7 +269,7 @@ namespace GearDXF
          // applies only to this fresh set, never to the displayed one.
          if (MetricConverter.Units == Units.Metric) Set.Scale(25.4);
          // The second argument is 1 for metric and 0 otherwise, matching the scale applied above.
-         Set.SaveDXF(dlg.FileName, MetricConverter.Units == Units.Metric ? 1 : 0);
+         Set.SaveDXF(FileName, MetricConverter.Units == Units.Metric ? 1 : 0);
          }
 
       private void standardToolStripMenuItem_Click(object sender, EventArgs e)
@@ -347,6 +348,7 @@ namespace GearDXF
             "For an excellent discussion on gear theory and nomenclature, see:" + Environment.NewLine + Environment.NewLine +
             "http://www.vendor.example/Software/GearDXF/gear_theory.pdf";
          dlg.ShowDialog(this);
+         dlg.Dispose();
          }
 
       private void MainForm_KeyUp(object sender,KeyEventArgs e)
@@ -413,11 +415,13 @@ namespace GearDXF
          if (gvc.Capture) return;
          switch (e.KeyChar)
             {
-            case 'f':
-            case 'i':
-            case 'p':
-            case 's':
-            case 'z':
+            // With Ctrl held the letters arrive as control characters: Ctrl-F is 6, Ctrl-I 9,
+            // Ctrl-P 16, Ctrl-S 19 and Ctrl-Z 26.
+            case (char)6:
+            case (char)9:
+            case (char)16:
+            case (char)19:
+            case (char)26:
                if ((Control.ModifierKeys & Keys.Control) == 0) break;
                e.Handled = true; break;
             // Escape switches to Select in KeyDown; here its character is swallowed too.

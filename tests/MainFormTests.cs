@@ -197,6 +197,7 @@ namespace GearDXF.Tests
             using (Timer timer = new Timer())
             {
                 string shown = null;
+                AboutBox box = null;
                 timer.Interval = 100;
                 timer.Tick += delegate
                 {
@@ -204,11 +205,13 @@ namespace GearDXF.Tests
                     if (about == null)
                         return;
                     shown = about.AppMoreInfo;
+                    box = about;
                     about.Close();
                 };
                 timer.Start();
                 Click(form, "toolStripButtonInfo");
                 Assert.Contains("GNU General Public License", shown);
+                Assert.True(box.IsDisposed);
             }
         }
 
