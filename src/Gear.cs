@@ -64,16 +64,15 @@ namespace GearDXF
                 // Out-of-range values are clamped, not rejected. An unchanged result returns
                 // early, so Changed fires only on a real change and the cached contour is kept.
                 // Every input setter follows this pattern.
-                double value1 = value;
-                if (value1 < 0.1)
-                    value1 = 0.1;
-                else if (value1 > 100)
-                    value1 = 100;
+                if (value < 0.1)
+                    value = 0.1;
+                else if (value > 100)
+                    value = 100;
 
-                if (_DiametralPitch == value1)
+                if (_DiametralPitch == value)
                     return;
 
-                _DiametralPitch = value1;
+                _DiametralPitch = value;
 
                 _contour = null;
 
@@ -88,14 +87,13 @@ namespace GearDXF
             get { return _NumberOfTeeth; }
             set
             {
-                int value1 = value;
-                if (value1 < 3)
-                    value1 = 3;
+                if (value < 3)
+                    value = 3;
 
-                if (_NumberOfTeeth == value1)
+                if (_NumberOfTeeth == value)
                     return;
 
-                _NumberOfTeeth = value1;
+                _NumberOfTeeth = value;
 
                 _contour = null;
 
@@ -110,16 +108,15 @@ namespace GearDXF
             get { return _PressureAngle; }
             set
             {
-                double value1 = value;
-                if (value1 > 35.0)
-                    value1 = 35.0;
-                else if (value1 < 0.0)
-                    value1 = 0.0;
+                if (value > 35.0)
+                    value = 35.0;
+                else if (value < 0.0)
+                    value = 0.0;
 
-                if (_PressureAngle == value1)
+                if (_PressureAngle == value)
                     return;
 
-                _PressureAngle = value1;
+                _PressureAngle = value;
 
                 _contour = null;
 
@@ -135,16 +132,15 @@ namespace GearDXF
             get { return _FilletArcAngle; }
             set
             {
-                double value1 = value;
-                if (value1 > 300)
-                    value1 = 300;
-                else if (value1 < -180)
-                    value1 = -180;
+                if (value > 300)
+                    value = 300;
+                else if (value < -180)
+                    value = -180;
 
-                if (_FilletArcAngle == value1)
+                if (_FilletArcAngle == value)
                     return;
 
-                _FilletArcAngle = value1;
+                _FilletArcAngle = value;
 
                 _contour = null;
 
@@ -161,16 +157,15 @@ namespace GearDXF
             get { return _Precision; }
             set
             {
-                double value1 = value;
-                if (value1 < 0.00001)
-                    value1 = 0.00001;
-                else if (value1 > .05)
-                    value1 = 0.05;
+                if (value < 0.00001)
+                    value = 0.00001;
+                else if (value > .05)
+                    value = 0.05;
 
-                if (_Precision == value1)
+                if (_Precision == value)
                     return;
 
-                _Precision = value1;
+                _Precision = value;
 
                 _contour = null;
 
@@ -363,8 +358,7 @@ namespace GearDXF
 
             Vector2 vecStart = tool.First.StartPoint.TransformPoint(m);
             m.Dispose();
-            Line2 line = new Line2(tool.Last.EndPoint, vecStart);
-            ArcSeg2 arc = new ArcSeg2(new Arc3pt2(line.s, line.e, -FilletArcAngle));
+            ArcSeg2 arc = new ArcSeg2(new Arc3pt2(tool.Last.EndPoint, vecStart, -FilletArcAngle));
             tool.AddLast(arc);
             return tool;
         }
@@ -393,7 +387,7 @@ namespace GearDXF
 
             for (int angleDeg = 0; !finished; angleDeg++)
             {
-                double theta = Math2.DegToRad((double)angleDeg / 2.0);
+                double theta = Math2.DegToRad(angleDeg / 2.0);
 
                 Vector2 v  = new Vector2(radBase * (Math.Cos(theta) + theta * Math.Sin(theta)),
                                          radBase * (Math.Sin(theta) - theta * Math.Cos(theta)));
@@ -432,8 +426,7 @@ namespace GearDXF
                     // A point is kept only once it lies at least Precision from the last kept
                     // point. The continue skips the vLast update below, so the gap keeps growing
                     // until it is large enough. A smaller Precision gives more points.
-                    Vector2 testVector = v - vLast;
-                    if (testVector.Length < this.Precision)
+                    if ((v - vLast).Length < this.Precision)
                     {
                         if (finished)
                         {

@@ -47,8 +47,8 @@ namespace FMLib.Geometry
 
     public class Line2
     {
-        public Vector2 s;
-        public Vector2 e;
+        internal Vector2 s;
+        internal Vector2 e;
 
         public Line2(Vector2 s, Vector2 e)
         {
