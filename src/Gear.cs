@@ -290,7 +290,7 @@ namespace GearDXF
         {
             if (_contour == null)
             {
-                Poly2 toolTemplate = GenTooth();
+                Poly2 toothTemplate = GenTooth();
 
                 _contour = new Contour();
                 // The same tolerance sets the spacing of the involute points in GenToothProfile.
@@ -300,7 +300,7 @@ namespace GearDXF
                 // tooth i sits at i·360/N.
                 for (int i = 0; i < NumberOfTeeth; i++)
                 {
-                    Poly2 tooth = toolTemplate.Clone();
+                    Poly2 tooth = toothTemplate.Clone();
                     tooth.Transform(m);
                     _contour.AddLast(tooth);
                     m.Rotate(360f / NumberOfTeeth);
@@ -321,18 +321,18 @@ namespace GearDXF
 
         private Poly2 GenTooth()
         {
-            Vector2 vecROI;
+            Vector2 vecPitch;
             List<Vector2> lstInv;
 
-            GenToothProfile(out vecROI, out lstInv);
+            GenToothProfile(out vecPitch, out lstInv);
 
             // angleInv + angleR reduces to AngleOfCircularThickness plus twice the pitch point's
             // polar angle. That places the two flanks AngleOfCircularThickness apart on the pitch
             // circle (9° for 20 teeth), so tooth and space are equal there.
             double angleInv = lstInv[lstInv.Count - 1].PolarAngle * 2.0;
-            double angleR = AngleOfCircularThickness - angleInv + vecROI.PolarAngle * 2.0;
+            double angleR = AngleOfCircularThickness - angleInv + vecPitch.PolarAngle * 2.0;
 
-            Poly2 tool = new Poly2(lstInv, false);
+            Poly2 tooth = new Poly2(lstInv, false);
 
             // The list is reversed so the mirrored flank runs from the tip down to the root,
             // continuing the outline from the first flank's tip.
@@ -347,8 +347,8 @@ namespace GearDXF
             mirror.Transform(m);
 
             // Straight top land joining the two flank tips.
-            tool.AddLast(new LineSeg2(new Line2(tool.Last.EndPoint, mirror.First.StartPoint)));
-            tool.Append(mirror);
+            tooth.AddLast(new LineSeg2(new Line2(tooth.Last.EndPoint, mirror.First.StartPoint)));
+            tooth.Append(mirror);
 
             // The fillet closes the tooth space. It runs from this tooth's last root point to
             // where the next tooth begins, 360/N degrees on, and its sweep is the negated
@@ -356,11 +356,11 @@ namespace GearDXF
             m.Reset();
             m.Rotate(360f / NumberOfTeeth);
 
-            Vector2 vecStart = tool.First.StartPoint.TransformPoint(m);
+            Vector2 vecStart = tooth.First.StartPoint.TransformPoint(m);
             m.Dispose();
-            ArcSeg2 arc = new ArcSeg2(new Arc3pt2(tool.Last.EndPoint, vecStart, -FilletArcAngle));
-            tool.AddLast(arc);
-            return tool;
+            ArcSeg2 arc = new ArcSeg2(new Arc3pt2(tooth.Last.EndPoint, vecStart, -FilletArcAngle));
+            tooth.AddLast(arc);
+            return tooth;
         }
 
         /// <summary>
