@@ -189,8 +189,8 @@ namespace GearDXF
             }
          Poly2 pline = new Poly2();
          // Reference circles are centred on the origin; d is a diameter, so the radius is d / 2.
-         CircleSeg2 pad = new CircleSeg2(new Circle2(new Vector2(0, 0), d / 2));
-         pline.AddFirst(pad);
+         CircleSeg2 circle = new CircleSeg2(new Circle2(new Vector2(0, 0), d / 2));
+         pline.AddFirst(circle);
          Decor.AddLast(pline);
          }
 
@@ -379,25 +379,25 @@ namespace GearDXF
             case Keys.F:
                // Without Ctrl the letter falls through to the focused control, so typing in the
                // grid is not intercepted.
-               if ((Control.ModifierKeys & Keys.Control) == 0) break; ;
+               if ((Control.ModifierKeys & Keys.Control) == 0) break;
                gvc.FitToWindow();
                e.Handled = true; break;
             case Keys.I:
-               if ((Control.ModifierKeys & Keys.Control) == 0) break; ;
+               if ((Control.ModifierKeys & Keys.Control) == 0) break;
                // The handlers ignore sender and arguments, so null is passed.
                toolStripButtonInfo_Click(null, null);
                e.Handled = true;
                break;
             case Keys.P:
-               if ((Control.ModifierKeys & Keys.Control) == 0) break; ;
+               if ((Control.ModifierKeys & Keys.Control) == 0) break;
                Tool = ModalTools.Pan;
                e.Handled = true; break;
             case Keys.S:
-               if ((Control.ModifierKeys & Keys.Control) == 0) break; ;
+               if ((Control.ModifierKeys & Keys.Control) == 0) break;
                toolStripButtonSaveDXF_Click(null, null);
                e.Handled = true; break;
             case Keys.Z:
-               if ((Control.ModifierKeys & Keys.Control) == 0) break; ;
+               if ((Control.ModifierKeys & Keys.Control) == 0) break;
                Tool = ModalTools.Zoom;
                e.Handled = true;
                break;
